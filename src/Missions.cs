@@ -1,0 +1,126 @@
+using UnityEngine;
+using System.Collections;
+ 
+ using UnityEngine.UI;
+ 
+/// <summary>
+/// Older mission select screen with an async load progress bar. Lock2 to Lock4 cover missions 2 to
+/// 4 until they are unlocked.
+/// </summary>
+public class Missions : MonoBehaviour 
+{
+     
+	AsyncOperation  asyncvar;
+	public Text Loadingtext;
+	public Image LoadingBar;
+	public GameObject   Lock2,Lock3,Lock4;
+	public AudioClip click;
+	public bool check;
+	void Start()
+	{
+		check =false;
+		// Values other than 2, 3 or 4, including values above 4, hide no locks.
+		if(PlayerPrefs.GetInt("Unlockedmissions",1) ==4)
+		{			
+			Lock2.SetActive(false);
+			Lock3.SetActive(false);
+			Lock4.SetActive(false);			
+		}
+		else if(PlayerPrefs.GetInt("Unlockedmissions",1)==3)
+		{		
+			Lock2.SetActive(false);
+			Lock3.SetActive(false);
+		}
+		else if(PlayerPrefs.GetInt("Unlockedmissions",1)==2)
+		{		
+			Lock2.SetActive(false);
+			
+		}
+
+		
+	}
+	
+	void Update () 
+	{		
+		if(Input.GetKeyDown(KeyCode.Escape))
+		{
+			
+			if(PlayerPrefs.GetInt("sound",1)==1)
+			{
+				AudioSource.PlayClipAtPoint(click,new Vector3(0,0,0));
+			}
+			Application.LoadLevel("storeScene2");
+			
+		}	
+	}
+	
+	
+	public void back()
+	{
+		if(PlayerPrefs.GetInt("sound",1)==1)
+		{
+			AudioSource.PlayClipAtPoint(click,new Vector3(0,0,0));
+		}
+		Application.LoadLevel("storeScene2");
+		
+	}
+	
+	public void LoadLevel(string name)
+	{
+		// check is set even when a locked mission is chosen, so after one press this screen
+		// ignores all later presses.
+		if(check ==false)
+		{
+		
+	    if(PlayerPrefs.GetInt("sound",1)==1)
+		{
+			AudioSource.PlayClipAtPoint(click,new Vector3(0,0,0));
+		}
+		if(name == "scene2" && PlayerPrefs.GetInt("Unlockedmissions",0) >=2 )
+		{
+	     asyncvar =Application.LoadLevelAsync(name);
+		 // Load() is called without StartCoroutine, so its body never runs. The progress display
+		 // works because asyncvar is polled in OnGUI.
+		 Load();
+		}
+		else if(name == "scene3" && PlayerPrefs.GetInt("Unlockedmissions",0) >=3 )
+		{
+		 asyncvar =Application.LoadLevelAsync(name); 
+		 Load();
+		}
+		else if(name == "GamePlay3" && PlayerPrefs.GetInt("Unlockedmissions",0) >=4 )
+		{
+		 asyncvar =Application.LoadLevelAsync(name);
+		 Load();
+		}
+		else if(name == "GamePlay1")
+		{
+		 asyncvar =Application.LoadLevelAsync(name);
+		 Load();
+		}
+
+		check =true;
+		}
+	}
+	
+	 IEnumerator Load()
+    {
+			
+	  yield return asyncvar;
+
+    }
+	
+	void OnGUI()
+    {
+     
+	    if(asyncvar != null)
+        {
+		// progress is shown as a whole percent. For example, 0.456 shows "45%" and scales the bar
+		// to 0.45.
+		double temp = asyncvar.progress*100;
+		temp =(int)temp;
+        Loadingtext.text= temp.ToString()+"%";
+		LoadingBar.rectTransform.localScale = new Vector3((float)temp/100, LoadingBar.rectTransform.localScale.y, LoadingBar.rectTransform.localScale.y);
+        }
+    }
+}
