@@ -133,8 +133,8 @@ public class MissionCompleteControllernew : MonoBehaviour
 				missionReward = 5000;
 			}
 		
-			// gui1 must sit on this same GameObject, or GetComponent returns null here.
-			gameObject.GetComponent<gui1>().Missioncomplete();
+			// Pause must sit on this same GameObject, or GetComponent returns null here.
+			gameObject.GetComponent<Pause>().Missioncomplete();
 		
 			GameObject.FindGameObjectWithTag("Player").GetComponent<RadarSystem1>().enabled=false;
 		

@@ -72,7 +72,7 @@ public class Pause : MonoBehaviour
 			Invoke("Timing",0.4f);
 		
 			p=true;
-			GameObject.FindGameObjectWithTag("Player").GetComponent<RadarSystem>().enabled=false;
+			GameObject.FindGameObjectWithTag("Player").GetComponent<RadarSystem1>().enabled=false;
 			
 			AudioListener.pause = true;
 		
@@ -105,7 +105,7 @@ public class Pause : MonoBehaviour
 		
 			Time.timeScale =1;
 		
-			GameObject.FindGameObjectWithTag("Player").GetComponent<RadarSystem>().enabled=true;
+			GameObject.FindGameObjectWithTag("Player").GetComponent<RadarSystem1>().enabled=true;
 		
 			AudioListener.pause = false;
 		
