@@ -19,8 +19,8 @@ public class Missions : MonoBehaviour
 	void Start()
 	{
 		check =false;
-		// Values other than 2, 3 or 4, including values above 4, hide no locks.
-		if(PlayerPrefs.GetInt("Unlockedmissions",1) ==4)
+		// 4 or more hides all three locks. Values below 2 hide none.
+		if(PlayerPrefs.GetInt("Unlockedmissions",1) >=4)
 		{			
 			Lock2.SetActive(false);
 			Lock3.SetActive(false);
@@ -67,8 +67,7 @@ public class Missions : MonoBehaviour
 	
 	public void LoadLevel(string name)
 	{
-		// check is set even when a locked mission is chosen, so after one press this screen
-		// ignores all later presses.
+		// check is set only once a load has started, so that one load starts once.
 		if(check ==false)
 		{
 		
@@ -99,7 +98,7 @@ public class Missions : MonoBehaviour
 		 Load();
 		}
 
-		check =true;
+		check =asyncvar != null;
 		}
 	}
 	
@@ -120,7 +119,7 @@ public class Missions : MonoBehaviour
 		double temp = asyncvar.progress*100;
 		temp =(int)temp;
         Loadingtext.text= temp.ToString()+"%";
-		LoadingBar.rectTransform.localScale = new Vector3((float)temp/100, LoadingBar.rectTransform.localScale.y, LoadingBar.rectTransform.localScale.y);
+		LoadingBar.rectTransform.localScale = new Vector3((float)temp/100, LoadingBar.rectTransform.localScale.y, LoadingBar.rectTransform.localScale.z);
         }
     }
 }
