@@ -41,7 +41,7 @@ while ((line = Console.ReadLine()) != null)
 
 void Show()
 {
-	Console.WriteLine(Application.loadedLevelName + ": timeScale " + Time.timeScale + ", cash " + PlayerPrefs.GetInt("cash") + ", Unlockedmissions " + PlayerPrefs.GetInt("Unlockedmissions"));
+	Console.WriteLine(Application.loadedLevelName + ": timeScale " + Time.timeScale + ", cash " + PlayerPrefs.GetInt("cash") + ", Unlockedmissions " + PlayerPrefs.GetInt("Unlockedmissions") + (AudioListener.pause ? ", audio paused" : ""));
 	foreach (var g in PlayerLoop.Objects)
 	{
 		if (!g.activeInHierarchy) continue;

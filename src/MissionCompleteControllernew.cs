@@ -109,28 +109,28 @@ public class MissionCompleteControllernew : MonoBehaviour
 				}
 			} else if (Application.loadedLevelName == "GamePlay6n") {
 				PlayerPrefs.SetInt ("cash", PlayerPrefs.GetInt ("cash", 0) + 6000);
-				missionReward = 5000;
+				missionReward = 6000;
 				if (PlayerPrefs.GetInt ("Unlockedmissions") < 7) {
 				
 					PlayerPrefs.SetInt ("Unlockedmissions", 7);
 				}
 			} else if (Application.loadedLevelName == "GamePlay7n") {
 				PlayerPrefs.SetInt ("cash", PlayerPrefs.GetInt ("cash", 0) + 7000);
-				missionReward = 5000;
+				missionReward = 7000;
 				if (PlayerPrefs.GetInt ("Unlockedmissions") < 8) {
 				
 					PlayerPrefs.SetInt ("Unlockedmissions", 8);
 				}
 			} else if (Application.loadedLevelName == "GamePlay8n") {
 				PlayerPrefs.SetInt ("cash", PlayerPrefs.GetInt ("cash", 0) + 8000);
-				missionReward = 5000;
+				missionReward = 8000;
 				if (PlayerPrefs.GetInt ("Unlockedmissions") < 9) {
 				
 					PlayerPrefs.SetInt ("Unlockedmissions", 9);
 				}
 			} else if (Application.loadedLevelName == "GamePlay9n") {
 				PlayerPrefs.SetInt ("cash", PlayerPrefs.GetInt ("cash", 0) + 9000);
-				missionReward = 5000;
+				missionReward = 9000;
 			}
 		
 			// Pause must sit on this same GameObject, or GetComponent returns null here.

@@ -132,8 +132,10 @@ public class Pause : MonoBehaviour
 			AudioSource.PlayClipAtPoint(click,new Vector3(0,0,0));
 		}
 		// unpause() runs before the load so timeScale and AudioListener.pause are reset. Both
-		// outlive the scene change.
+		// outlive the scene change. It acts only once timeScale is zero, so a press within 0.4 s
+		// of pausing releases the audio here.
 		unpause();
+		AudioListener.pause = false;
 		
 		Application.LoadLevel("storeScene2");
 	}
@@ -145,6 +147,7 @@ public class Pause : MonoBehaviour
 			AudioSource.PlayClipAtPoint(click,new Vector3(0,0,0));
 		}
 		unpause();
+		AudioListener.pause = false;
 	
 		Application.LoadLevel(Application.loadedLevel);
 	}

@@ -176,8 +176,10 @@ public class JobTests
 		Assert.Equal(1, Time.timeScale);
 		Load("GamePlay1");
 		Object.Destroy(Find("Enemy1"));
+		Escape();
 		Send("Canvas", "Restart");
 		Assert.Equal("GamePlay1", Application.loadedLevelName);
+		Assert.False(AudioListener.pause);
 		Assert.NotNull(Find("Enemy1"));
 		foreach (var level in new[] { "scene2", "scene3", "GamePlay3" })
 		{
