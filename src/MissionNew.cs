@@ -2,15 +2,15 @@ using UnityEngine;
 using UnityEngine.UI;
 
 /// <summary>
-/// Mission select screen. temp holds the chosen mission number as a string, and Play shows the
-/// Unlocked or Locked sprite for that choice.
+/// Mission select screen. selectedMission holds the chosen mission number as a string, and Play
+/// shows the Unlocked or Locked sprite for that choice.
 /// </summary>
 public class MissionNew : MonoBehaviour {
 
 
 	public GameObject Pointer;
 	public GameObject Tracker;
-	static string temp;
+	static string selectedMission;
 	public Button Play;
 	public Sprite Unlocked;
 	public Sprite Locked;
@@ -27,7 +27,7 @@ public class MissionNew : MonoBehaviour {
 		// its default sprite.
 		if(PlayerPrefs.GetInt("Unlockedmissions",1) ==1)
 		{
-			temp="1";	
+			selectedMission="1";	
 			// Pointer, Tracker and the targets are found by scene object name. The mission markers
 			// must be named "1" to "9".
 			Pointer.GetComponent<SmoothFollow2D>().target= GameObject.Find("1").transform;
@@ -36,56 +36,56 @@ public class MissionNew : MonoBehaviour {
 		}
 		else if(PlayerPrefs.GetInt("Unlockedmissions") ==2)
 		{
-			temp="2";	
+			selectedMission="2";	
 			Pointer.GetComponent<SmoothFollow2D>().target= GameObject.Find("2").transform;
 			Tracker.GetComponent<SmoothFollow2D>().target= GameObject.Find("2").transform;
 			Play.image.sprite=Unlocked;
 		}
 		else if(PlayerPrefs.GetInt("Unlockedmissions") ==3)
 		{
-			temp="3";	
+			selectedMission="3";	
 			Pointer.GetComponent<SmoothFollow2D>().target= GameObject.Find("3").transform;
 			Tracker.GetComponent<SmoothFollow2D>().target= GameObject.Find("3").transform;
 			Play.image.sprite=Unlocked;
 		}
 		else if(PlayerPrefs.GetInt("Unlockedmissions") ==4)
 		{
-			temp="4";	
+			selectedMission="4";	
 			Pointer.GetComponent<SmoothFollow2D>().target= GameObject.Find("4").transform;
 			Tracker.GetComponent<SmoothFollow2D>().target= GameObject.Find("4").transform;
 			Play.image.sprite=Unlocked;
 		}
 		else if(PlayerPrefs.GetInt("Unlockedmissions") ==5)
 		{
-			temp="5";	
+			selectedMission="5";	
 			Pointer.GetComponent<SmoothFollow2D>().target= GameObject.Find("5").transform;
 			Tracker.GetComponent<SmoothFollow2D>().target= GameObject.Find("5").transform;
 			Play.image.sprite=Unlocked;
 		}
 		else if(PlayerPrefs.GetInt("Unlockedmissions") ==6)
 		{
-			temp="6";	
+			selectedMission="6";	
 			Pointer.GetComponent<SmoothFollow2D>().target= GameObject.Find("6").transform;
 			Tracker.GetComponent<SmoothFollow2D>().target= GameObject.Find("6").transform;
 			Play.image.sprite=Unlocked;
 		}
 		else if(PlayerPrefs.GetInt("Unlockedmissions") ==7)
 		{
-			temp="7";	
+			selectedMission="7";	
 			Pointer.GetComponent<SmoothFollow2D>().target= GameObject.Find("7").transform;
 			Tracker.GetComponent<SmoothFollow2D>().target= GameObject.Find("7").transform;
 			Play.image.sprite=Unlocked;
 		}
 		else if(PlayerPrefs.GetInt("Unlockedmissions") ==8)
 		{
-			temp="8";	
+			selectedMission="8";	
 			Pointer.GetComponent<SmoothFollow2D>().target= GameObject.Find("8").transform;
 			Tracker.GetComponent<SmoothFollow2D>().target= GameObject.Find("8").transform;
 			Play.image.sprite=Unlocked;
 		}
 		else if(PlayerPrefs.GetInt("Unlockedmissions") ==9)
 		{
-			temp="9";	
+			selectedMission="9";	
 			Pointer.GetComponent<SmoothFollow2D>().target= GameObject.Find("9").transform;
 			Tracker.GetComponent<SmoothFollow2D>().target= GameObject.Find("9").transform;
 			Play.image.sprite=Unlocked;
@@ -113,7 +113,7 @@ public class MissionNew : MonoBehaviour {
 	{	
 		if(gameObject.name!=null)
 		{
-			temp=gameObject.name;
+			selectedMission=gameObject.name;
 			print(gameObject.name);
 			ad.Play();
 		}
@@ -123,39 +123,39 @@ public class MissionNew : MonoBehaviour {
 		
 		// Mission 1 is always playable. Higher numbers need "Unlockedmissions" at least that high.
 		// Any other name shows the Locked sprite.
-		if(temp=="1")
+		if(selectedMission=="1")
 		{
 			Play.image.sprite=Unlocked;
 		}
-		else if(temp=="2" && PlayerPrefs.GetInt("Unlockedmissions",0) >=2)
+		else if(selectedMission=="2" && PlayerPrefs.GetInt("Unlockedmissions",0) >=2)
 		{
 			Play.image.sprite=Unlocked;
 		}
-		else if(temp=="3" && PlayerPrefs.GetInt("Unlockedmissions",0) >=3)
+		else if(selectedMission=="3" && PlayerPrefs.GetInt("Unlockedmissions",0) >=3)
 		{
 			Play.image.sprite=Unlocked;
 		}
-		else if(temp=="4" && PlayerPrefs.GetInt("Unlockedmissions",0) >=4)
+		else if(selectedMission=="4" && PlayerPrefs.GetInt("Unlockedmissions",0) >=4)
 		{
 			Play.image.sprite=Unlocked;
 		}
-		else if(temp=="5" && PlayerPrefs.GetInt("Unlockedmissions",0) >=5)
+		else if(selectedMission=="5" && PlayerPrefs.GetInt("Unlockedmissions",0) >=5)
 		{
 			Play.image.sprite=Unlocked;
 		}
-		else if(temp=="6" && PlayerPrefs.GetInt("Unlockedmissions",0) >=6)
+		else if(selectedMission=="6" && PlayerPrefs.GetInt("Unlockedmissions",0) >=6)
 		{
 			Play.image.sprite=Unlocked;
 		}
-		else if(temp=="7" && PlayerPrefs.GetInt("Unlockedmissions",0) >=7)
+		else if(selectedMission=="7" && PlayerPrefs.GetInt("Unlockedmissions",0) >=7)
 		{
 			Play.image.sprite=Unlocked;
 		}
-		else if(temp=="8" && PlayerPrefs.GetInt("Unlockedmissions",0) >=8)
+		else if(selectedMission=="8" && PlayerPrefs.GetInt("Unlockedmissions",0) >=8)
 		{
 			Play.image.sprite=Unlocked;
 		}
-		else if(temp=="9" && PlayerPrefs.GetInt("Unlockedmissions",0) >=9)
+		else if(selectedMission=="9" && PlayerPrefs.GetInt("Unlockedmissions",0) >=9)
 		{
 			Play.image.sprite=Unlocked;
 		}
@@ -173,8 +173,8 @@ public class MissionNew : MonoBehaviour {
 	public void load()
 	{
 			AdsManager.Instance.ShowInterstitial();
-			print(temp);
-			if(temp=="1")
+			print(selectedMission);
+			if(selectedMission=="1")
 			{
 			
 				Application.LoadLevel("GamePlay1nCut");
@@ -182,49 +182,49 @@ public class MissionNew : MonoBehaviour {
 				// "sound" float pref.
 				AudioSource.PlayClipAtPoint(click,Camera.main.transform.position,PlayerPrefs.GetFloat("sound"));
 			}
-			else if(temp=="2" && PlayerPrefs.GetInt("Unlockedmissions",0) >=2)
+			else if(selectedMission=="2" && PlayerPrefs.GetInt("Unlockedmissions",0) >=2)
 			{
 			
 				Application.LoadLevel("GamePlay2nCut");
 				AudioSource.PlayClipAtPoint(click,Camera.main.transform.position,PlayerPrefs.GetFloat("sound"));
 			}
-			else if(temp=="3" && PlayerPrefs.GetInt("Unlockedmissions",0) >=3)
+			else if(selectedMission=="3" && PlayerPrefs.GetInt("Unlockedmissions",0) >=3)
 			{
 			
 				Application.LoadLevel("GamePlay3nCut");
 				AudioSource.PlayClipAtPoint(click,Camera.main.transform.position,PlayerPrefs.GetFloat("sound"));
 			}
-			else if(temp=="4" && PlayerPrefs.GetInt("Unlockedmissions",0) >=4)
+			else if(selectedMission=="4" && PlayerPrefs.GetInt("Unlockedmissions",0) >=4)
 			{
 			
 				Application.LoadLevel("GamePlay4nCut");
 				AudioSource.PlayClipAtPoint(click,Camera.main.transform.position,PlayerPrefs.GetFloat("sound"));
 			}
-			else if(temp=="5" && PlayerPrefs.GetInt("Unlockedmissions",0) >=5)
+			else if(selectedMission=="5" && PlayerPrefs.GetInt("Unlockedmissions",0) >=5)
 			{
 			
 				Application.LoadLevel("GamePlay5nCut");
 				AudioSource.PlayClipAtPoint(click,Camera.main.transform.position,PlayerPrefs.GetFloat("sound"));
 			}
-			else if(temp=="6" && PlayerPrefs.GetInt("Unlockedmissions",0) >=6)
+			else if(selectedMission=="6" && PlayerPrefs.GetInt("Unlockedmissions",0) >=6)
 			{
 			
 				Application.LoadLevel("GamePlay6nCut");
 				AudioSource.PlayClipAtPoint(click,Camera.main.transform.position,PlayerPrefs.GetFloat("sound"));
 			}
-			else if(temp=="7" && PlayerPrefs.GetInt("Unlockedmissions",0) >=7)
+			else if(selectedMission=="7" && PlayerPrefs.GetInt("Unlockedmissions",0) >=7)
 			{
 			
 				Application.LoadLevel("GamePlay7nCut");
 				AudioSource.PlayClipAtPoint(click,Camera.main.transform.position,PlayerPrefs.GetFloat("sound"));
 			}
-			else if(temp=="8" && PlayerPrefs.GetInt("Unlockedmissions",0) >=8)
+			else if(selectedMission=="8" && PlayerPrefs.GetInt("Unlockedmissions",0) >=8)
 			{
 			
 				Application.LoadLevel("GamePlay8nCut");
 				AudioSource.PlayClipAtPoint(click,Camera.main.transform.position,PlayerPrefs.GetFloat("sound"));
 			}
-			else if(temp=="9" && PlayerPrefs.GetInt("Unlockedmissions",0) >=9)
+			else if(selectedMission=="9" && PlayerPrefs.GetInt("Unlockedmissions",0) >=9)
 			{
 			
 				Application.LoadLevel("GamePlay9nCut");
