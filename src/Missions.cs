@@ -10,7 +10,7 @@ using System.Collections;
 public class Missions : MonoBehaviour 
 {
      
-	AsyncOperation  asyncvar;
+	AsyncOperation  asyncLoad;
 	public Text Loadingtext;
 	public Image LoadingBar;
 	public GameObject   Lock2,Lock3,Lock4;
@@ -77,49 +77,49 @@ public class Missions : MonoBehaviour
 		}
 		if(name == "scene2" && PlayerPrefs.GetInt("Unlockedmissions",0) >=2 )
 		{
-	     asyncvar =Application.LoadLevelAsync(name);
+	     asyncLoad =Application.LoadLevelAsync(name);
 		 // Load() is called without StartCoroutine, so its body never runs. The progress display
-		 // works because asyncvar is polled in OnGUI.
+		 // works because asyncLoad is polled in OnGUI.
 		 Load();
 		}
 		else if(name == "scene3" && PlayerPrefs.GetInt("Unlockedmissions",0) >=3 )
 		{
-		 asyncvar =Application.LoadLevelAsync(name); 
+		 asyncLoad =Application.LoadLevelAsync(name); 
 		 Load();
 		}
 		else if(name == "GamePlay3" && PlayerPrefs.GetInt("Unlockedmissions",0) >=4 )
 		{
-		 asyncvar =Application.LoadLevelAsync(name);
+		 asyncLoad =Application.LoadLevelAsync(name);
 		 Load();
 		}
 		else if(name == "GamePlay1")
 		{
-		 asyncvar =Application.LoadLevelAsync(name);
+		 asyncLoad =Application.LoadLevelAsync(name);
 		 Load();
 		}
 
-		check =asyncvar != null;
+		check =asyncLoad != null;
 		}
 	}
 	
 	 IEnumerator Load()
     {
 			
-	  yield return asyncvar;
+	  yield return asyncLoad;
 
     }
 	
 	void OnGUI()
     {
      
-	    if(asyncvar != null)
+	    if(asyncLoad != null)
         {
 		// progress is shown as a whole percent. For example, 0.456 shows "45%" and scales the bar
 		// to 0.45.
-		double temp = asyncvar.progress*100;
-		temp =(int)temp;
-        Loadingtext.text= temp.ToString()+"%";
-		LoadingBar.rectTransform.localScale = new Vector3((float)temp/100, LoadingBar.rectTransform.localScale.y, LoadingBar.rectTransform.localScale.z);
+		double percent = asyncLoad.progress*100;
+		percent =(int)percent;
+        Loadingtext.text= percent.ToString()+"%";
+		LoadingBar.rectTransform.localScale = new Vector3((float)percent/100, LoadingBar.rectTransform.localScale.y, LoadingBar.rectTransform.localScale.z);
         }
     }
 }
