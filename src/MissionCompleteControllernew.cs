@@ -14,7 +14,7 @@ public class MissionCompleteControllernew : MonoBehaviour
 	
 	public float CurrentEnemies;
 	
-	bool chk;
+	bool completed;
 	
 	public string EnemyTag;
 	
@@ -61,11 +61,11 @@ public class MissionCompleteControllernew : MonoBehaviour
 		
 		// Only the x scale changes, to Renem/TEnem. For example, 3 of 10 left gives 0.3 width.
 		// TEnem must not be zero, or the ratio is not a finite number.
-		EnemyHealth.rectTransform.localScale = new Vector3(Renem /(TEnem), EnemyHealth.rectTransform.localScale.y, EnemyHealth.rectTransform.localScale.z);
+		EnemyHealth.rectTransform.localScale = new Vector3(Renem / TEnem, EnemyHealth.rectTransform.localScale.y, EnemyHealth.rectTransform.localScale.z);
 		
-		// chk makes the payout and dialog happen once. Without it, every frame with zero enemies
-		// would add cash again.
-		if(CurrentEnemies == 0 && chk == false)
+		// completed makes the payout and dialog happen once. Without it, every frame with zero
+		// enemies would add cash again.
+		if(CurrentEnemies == 0 && completed == false)
 		{
 			if (Application.loadedLevelName == "GamePlay1n") {
 				PlayerPrefs.SetInt ("cash", PlayerPrefs.GetInt ("cash", 0) + 500);
@@ -138,7 +138,7 @@ public class MissionCompleteControllernew : MonoBehaviour
 		
 			GameObject.FindGameObjectWithTag("Player").GetComponent<RadarSystem1>().enabled=false;
 		
-			chk = true;
+			completed = true;
 		}
 	}
 }

@@ -6,12 +6,12 @@ using UnityEngine;
 /// </summary>
 public class RadarDisable : MonoBehaviour 
 {
-	RadarSystem1 rd;
+	RadarSystem1 radar;
 	void Start () {
 	
 		if(GameObject.FindGameObjectWithTag("Player")!=null)
 		{
-			rd = GameObject.FindGameObjectWithTag("Player").GetComponent<RadarSystem1>();
+			radar = GameObject.FindGameObjectWithTag("Player").GetComponent<RadarSystem1>();
 		}
 	}
 	
@@ -19,17 +19,17 @@ public class RadarDisable : MonoBehaviour
 	{
 		if(GameObject.FindGameObjectWithTag("Player")!=null)
 		{
-			rd = GameObject.FindGameObjectWithTag("Player").GetComponent<RadarSystem1>();
-			// rd is looked up again here because OnEnable runs before Start.
-			rd.enabled=false;
+			radar = GameObject.FindGameObjectWithTag("Player").GetComponent<RadarSystem1>();
+			// radar is looked up again here because OnEnable runs before Start.
+			radar.enabled=false;
 		}
 	}
 	
 	void OnDisable()
 	{
-		if(rd != null)
+		if(radar != null)
 		{
-			rd.enabled=true;
+			radar.enabled=true;
 		}
 	}
 	
